@@ -1,9 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
 using SolreTec;
+using SolreTec.Common.Internal.Client;
+using UniRx;
 using SolreTec.Common.GameComponents;
 using ZalmeNo;
 using ZalmeNo.Base;
 using ZalmeNo.FSM;
+using ZalmeNo.Internal.Proto.QuadaNia;
 using ZalmeNo.Model;
 using ZalmeNo.Tools;
 using UnityEngine;
@@ -68,6 +72,31 @@ namespace FruitSlots._SRC.FSM_Fruit
                 SceneLogger.ChangeScene("GAME_FruitsSlot");
             }
         }
+        private float _pollTime;
+
+        /// <summary>Polls the states while the game runs, so that the end of a round is seen.</summary>
+        [OnUpdate]
+        void PollStates()
+        {
+            if ((_pollTime += Time.deltaTime) < 0.5f || !GameClient.Instance.Connected) return;
+            _pollTime = 0;
+            GameClient.Instance.Request(new PFruitSlotGameRequest { Info = new PFruitSlotInfo() }).Subscribe();
+        }
+
+        /// <summary>Keeps the round on show (State) and the one after it (NextState) from every response with the states.</summary>
+        [Bind]
+        void OnGameResponse(PClientResponse response)
+        {
+            var states = response.FruitSlots?.States;
+            if (states == null) return;
+            var state = Model.Get<PFruitSlotState>("State");
+            state = new[] { states.CurrentState, states.PrevState }.FirstOrDefault(s => s.Id == state?.Id) ?? state ?? states.CurrentState;
+            Model.Set("StateResponse", states);
+            Model.Set("State", state);
+            Model.Set("NextState", states.PrevState.Id > state.Id ? states.PrevState : states.CurrentState);
+            Settings.Fsm.Invoke("OnStateRefresh");
+        }
+
         private List<ulong> _activatedStates = new List<ulong>();
         [Bind]
         void OnStateActivated(ulong stateId)
