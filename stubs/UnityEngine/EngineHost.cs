@@ -73,6 +73,7 @@ namespace UnityEngine
             if (_pendingScene != null) LoadScene(_pendingScene);
         }
 
+        /// <summary>Destroys every object of the current scene, and the main-thread work queued for it, then builds the named scene.</summary>
         public static void LoadScene(string name)
         {
             _pendingScene = _inStep ? name : null;
@@ -85,6 +86,7 @@ namespace UnityEngine
             Behaviours.Clear();
             Coroutines.Clear();
             Roots.Clear();
+            lock (Posts) Posts.Clear();
             _loading = true;
             Scenes[name]();
             _loading = false;
@@ -119,6 +121,7 @@ namespace UnityEngine
 
         internal static void Wake(MonoBehaviour b)
         {
+            if (_loading) return;
             b.Awoken = true;
             Behaviours.Add(b);
             Send(b, "Awake");

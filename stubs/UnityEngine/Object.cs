@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
@@ -95,6 +95,12 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public RectTransform transform => gameObject.transform;
+
+        public override string name
+        {
+            get => gameObject.name;
+            set => gameObject.name = value;
+        }
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();

@@ -63,11 +63,11 @@ namespace ZalmeNo.Model
             if (_actions.TryGetValue(name, out var list)) list.Remove(action);
         }
 
-        /// <summary>Calls every action under that name with the arguments.</summary>
+        /// <summary>Calls every action under that name that takes that many arguments.</summary>
         public void Invoke(string name, params object[] args)
         {
             if (!_actions.TryGetValue(name, out var list)) return;
-            foreach (var action in list.ToList())
+            foreach (var action in list.Where(a => a.Method.GetParameters().Length == args.Length).ToList())
             {
                 try
                 {
