@@ -177,7 +177,7 @@ namespace UnityEngine
         internal static void CopySerializedFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (var t = from.GetType(); t != typeof(Component); t = t.BaseType)
-                foreach (var f in t.GetFields(Members).Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0))
+                foreach (var f in t.GetFields(Members).Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))))
                     f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
