@@ -149,9 +149,9 @@ namespace FruitSlots.Tests
             var cabinet = new Cabinet();
             var glow = cabinet.Scene.Sectors[0].GetComponentsInChildren<Image>().First(i => i.name == "IdleGlow");
             System.Threading.Thread.Sleep(10200);
-            cabinet.Run(1);
+            cabinet.Run(2.5f);
             Assert.True(cabinet.Model.GetBool("FieldIdleActive"));
-            Assert.NotEqual(Color.white.a, glow.color.a + 0.001f);
+            Assert.True(glow.color.a < 1);
             cabinet.Bet(1, 0);
             cabinet.Until(() => cabinet.Player(1) == "WaitGameOrCancel");
             cabinet.Run(0.6f);
