@@ -20,9 +20,9 @@ namespace FruitSlots.Tests
         public const float Dt = 0.05f;
         public readonly FruitSlotServer Server;
 
-        public Cabinet(int players = 2, int seed = 1, float countdown = 3, long credit = 10000)
+        public Cabinet(int players = 2, int seed = 1, float countdown = 3, long credit = 10000, int maxDoubles = 5)
         {
-            Server = Program.Start(players, new FruitSlotServerSettings { Seed = seed, Countdown = countdown, StartCredit = credit });
+            Server = Program.Start(players, new FruitSlotServerSettings { Seed = seed, Countdown = countdown, StartCredit = credit, MaxDoubles = maxDoubles });
             Until(() => Settings.Fsm.Current == "Ready" && Player(players) == "Ready" && Balance(1) > 0);
         }
 
