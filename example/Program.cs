@@ -113,7 +113,7 @@ namespace FruitSlots.Example
             for (var i = 0; i < current.Length && i < states.Length; i++)
             {
                 if (current[i] == states[i]) continue;
-                Console.WriteLine($"{(i == 0 ? "game" : $"player {i}")}: {states[i] ?? "-"} -> {current[i]}");
+                Console.WriteLine($"{(i == 0 ? "game" : $"player {i}")}: {states[i] ?? "-"} -> {current[i] ?? "-"}");
                 states[i] = current[i];
             }
         }

@@ -59,7 +59,12 @@ namespace FruitSlots.Tests
             cabinet.Press(1, ECustomInputCode.ButtonA);
             Assert.Equal((10L, -10L), (cabinet.Field<long>(1, "Win"), cabinet.Field<long>(1, "BalanceOffset")));
             Assert.Equal(new[] { 112, 113, 114, 115 }, cabinet.Field<System.Collections.Generic.List<int>>(1, "ActiveSectors"));
+            cabinet.Press(1, ECustomInputCode.VerticalRMove);
+            cabinet.Press(1, ECustomInputCode.ButtonA);
+            Assert.Equal((30L, -30L), (cabinet.Field<long>(1, "Win"), cabinet.Field<long>(1, "BalanceOffset")));
             cabinet.Press(1, ECustomInputCode.VerticalLMove);
+            cabinet.Press(1, ECustomInputCode.VerticalLMove);
+            Assert.Equal(115, cabinet.Field<int>(1, "SelectSector"));
             cabinet.Press(1, ECustomInputCode.ButtonA);
             Assert.Equal("Ready", cabinet.Player(1));
             Assert.Equal((0L, 0L), (cabinet.Field<long>(1, "Win"), cabinet.Field<long>(1, "BalanceOffset")));

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZalmeNo.Base;
 using ZalmeNo.FSM;
-using ZalmeNo.Model;
 
 namespace SolreTec
 {
@@ -39,12 +38,10 @@ namespace SolreTec
 
 namespace SolreTec.Common.SingleGames.Utils
 {
-    /// <summary>Stand-in for the cabinet's service menu: the host enters it; leaving it starts the game again from Init.</summary>
+    /// <summary>Stand-in for the cabinet's service state: the cabinet host, which is not rebuilt, enters it.</summary>
     [State("Service")]
     public class SService : AState
     {
-        [Bind]
-        void OnServiceExit() => Parent.Change("Init");
     }
 }
 

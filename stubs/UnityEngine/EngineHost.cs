@@ -20,7 +20,6 @@ namespace UnityEngine
         private static string _pendingScene;
         private static int _frame;
 
-        public static string CurrentScene { get; private set; }
         public static IReadOnlyList<GameObject> RootObjects => Roots;
 
         public static void RegisterScene(string name, Action build) => Scenes[name] = build;
@@ -90,7 +89,6 @@ namespace UnityEngine
             _loading = true;
             Scenes[name]();
             _loading = false;
-            CurrentScene = name;
             Roots.ToList().ForEach(Activate);
         }
 

@@ -120,9 +120,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
         public Vector3 position;
         public Vector3 localScale = Vector3.one;
-        public int childCount => Children.Count;
-
-        public Transform GetChild(int index) => Children[index];
 
         public void SetParent(Transform newParent)
         {
