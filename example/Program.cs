@@ -123,7 +123,7 @@ namespace FruitSlots.Example
         {
             var scene = GameScene.Current;
             var model = Settings.Model;
-            var text = $"game: {Settings.Fsm.Current}, status {model.Get("GameStatus", EFruitGameStatus.Unknown)}\n";
+            var text = $"game: {Settings.Fsm.Current}, status {model.Get("GameStatus", EFruitGameStatus.Unknown)}{(scene.DisconnectMessage.activeSelf ? ", disconnect message shown" : "")}\n";
             foreach (var player in scene.Players)
             {
                 string Field(string name) => CommonUtils.Field(player.Index, name);
