@@ -73,7 +73,7 @@ namespace FruitSlots.Example
                 var idle = Add<ColorModule>("IdleColor", sector.transform);
                 Set(idle, ("_image", Add<Image>("IdleGlow", sector.transform)));
                 Set(sector,
-                    ("_playerPlaces", Enumerable.Range(1, 5).Select(p => Add<Image>($"Place{p}", sector.transform)).ToArray()),
+                    ("_playerPlaces", Enumerable.Range(1, 5).Select(p => Disabled(Add<Image>($"Place{p}", sector.transform))).ToArray()),
                     ("_playerBetIcons", playerIcons),
                     ("_animLight", Add<AxAnim>("Light", sector.transform)),
                     ("_animIdleLight", Add<AxAnim>("IdleLight", sector.transform)),
@@ -147,6 +147,12 @@ namespace FruitSlots.Example
             go.transform.SetParent(parent);
             go.SetActive(active);
             return go.AddComponent<T>();
+        }
+
+        private static Image Disabled(Image image)
+        {
+            image.enabled = false;
+            return image;
         }
 
         private static void Set(object target, params (string field, object value)[] fields)
