@@ -133,11 +133,12 @@ namespace FruitSlots.Example
                         $"win {GameUtils.FormatValue(model.GetLong(Field("Win")))}, selected {model.Get(Field("SelectSector"), 0)}, " +
                         $"tooltip \"{scene.TooltipTexts[player.Index - 1].text}\"{error}\n";
             }
-            var lit = scene.Sectors.OrderByDescending(s => s.GetComponentsInChildren<AxAnim>().First(a => a.name == "Light").LastPlayTime).First();
+            var lit = scene.Sectors.Where(s => s.GetComponentsInChildren<AxAnim>().First(a => a.name == "Light").IsPlaying)
+                .OrderByDescending(s => s.GetComponentsInChildren<AxAnim>().First(a => a.name == "Light").LastPlayTime).FirstOrDefault();
             var winning = scene.Sectors.Where(s => s.GetComponentsInChildren<ParticleSystem>().Any(p => p.name == "WinEffect")).Select(s => scene.Sectors.IndexOf(s));
             var bets = scene.Sectors.Select((s, i) => (i, icons: s.GetComponentsInChildren<Image>().Where(m => m.name.StartsWith("Place") && m.enabled).Select(m => m.sprite.name).ToList()))
                 .Where(b => b.icons.Count > 0).Select(b => $"{b.i} {scene.Sectors[b.i].CurrentType} [{string.Join(" ", b.icons)}]");
-            text += $"reels: lit {scene.Sectors.IndexOf(lit)}, winning [{string.Join(" ", winning)}], idle {(model.GetBool("FieldIdleActive") ? "on" : "off")}\n";
+            text += $"reels: lit {(lit == null ? "-" : scene.Sectors.IndexOf(lit))}, winning [{string.Join(" ", winning)}], idle {(model.GetBool("FieldIdleActive") ? "on" : "off")}\n";
             text += $"bets: {string.Join(", ", bets)}\n";
             return text;
         }
