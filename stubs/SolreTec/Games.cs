@@ -31,13 +31,6 @@ namespace SolreTec.Common.SingleGames
 
         public virtual bool CheckGameReady() => true;
 
-        [Enter]
-        void EnterInit()
-        {
-            InfoRequested = false;
-            InfoApplied = false;
-        }
-
         [Loop(0.1f)]
         void CheckInit()
         {
@@ -94,7 +87,7 @@ namespace SolreTec.Common.Internal.Client
         /// sees it; a status that is not OK fails with GameTcpException.</summary>
         public IObservable<PClientResponse> Request(IMessage req, CancellationToken? ct = null, int sessionId = 0) => Observable.Create<PClientResponse>(observer =>
         {
-            if (!Connected || ct?.IsCancellationRequested == true)
+            if (!Connected)
             {
                 observer.OnError(new DisconnectException());
                 return Disposable.Create(() => { });
