@@ -68,6 +68,7 @@ namespace FruitSlots.Tests
             cabinet.Press(1, ECustomInputCode.ButtonA);
             Assert.Equal("Ready", cabinet.Player(1));
             Assert.Equal((0L, 0L), (cabinet.Field<long>(1, "Win"), cabinet.Field<long>(1, "BalanceOffset")));
+            Assert.Equal("Place your bets", cabinet.Scene.TooltipTexts[0].text);
         }
 
         [Fact]

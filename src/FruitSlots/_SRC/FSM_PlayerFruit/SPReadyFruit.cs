@@ -28,6 +28,7 @@ namespace FruitSlots._SRC.FSM_PlayerFruit
             if (!FruitSectors.Contains(SelectSector))
                 SelectBySector(FruitSectors[0]);
             Model.Set(Field("ShowWaitPlate"), false);
+            Model.Set(Field("RiskGameActive"), false);
         }
 
         [Bind]
