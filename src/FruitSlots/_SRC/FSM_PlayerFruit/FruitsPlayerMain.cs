@@ -74,6 +74,7 @@ namespace FruitSlots._SRC.FSM_PlayerFruit
 		protected override void Unbind()
 		{
 			base.Unbind();
+			Model.EventManager.RemoveAction(Tools.Constants.OnChanged(Field(Index, "PlayerStatus")), OnPlayerStatusChanged);
 			Model.EventManager.RemoveAction<long>(Event(Index, "WinOffset"), WinOffset);
 		}
 
