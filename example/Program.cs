@@ -27,6 +27,11 @@ namespace FruitSlots.Example
         public static int Main(string[] args)
         {
             var players = int.Parse(Option(args, "--players") ?? "5");
+            if (players > 5)
+            {
+                Console.Error.WriteLine("--players: the cabinet has five stations");
+                return 1;
+            }
             var seed = Option(args, "--seed");
             var settings = new FruitSlotServerSettings();
             if (seed != null) settings.Seed = int.Parse(seed);

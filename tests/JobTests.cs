@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using FruitSlots._SRC.Field;
+using FruitSlots.Example;
 using SolreTec.Common.Device;
 using SolreTec.Common.Internal.Client;
 using UnityEngine;
@@ -23,6 +24,7 @@ namespace FruitSlots.Tests
             Assert.Equal("Place your bets", cabinet.Scene.TooltipTexts[0].text);
             Assert.Equal("Ready", cabinet.Scene.StatusTexts[1].text);
             Assert.False(cabinet.Scene.DisconnectMessage.activeSelf);
+            Assert.Equal(1, Program.Main(new[] { "--players", "6" }));
         }
 
         [Fact]
