@@ -27,9 +27,9 @@ namespace FruitSlots.Example
         public static int Main(string[] args)
         {
             var players = int.Parse(Option(args, "--players") ?? "5");
-            if (players > 5)
+            if (players < 1 || players > 5)
             {
-                Console.Error.WriteLine("--players: the cabinet has five stations");
+                Console.Error.WriteLine("--players: the cabinet has one to five stations");
                 return 1;
             }
             var seed = Option(args, "--seed");

@@ -25,6 +25,7 @@ namespace FruitSlots.Tests
             Assert.Equal("Ready", cabinet.Scene.StatusTexts[1].text);
             Assert.False(cabinet.Scene.DisconnectMessage.activeSelf);
             Assert.Equal(1, Program.Main(new[] { "--players", "6" }));
+            Assert.Equal(1, Program.Main(new[] { "--players", "-2" }));
         }
 
         [Fact]
