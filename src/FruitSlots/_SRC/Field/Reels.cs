@@ -33,7 +33,7 @@ namespace FruitSlots._SRC.Field
         {
             Initialize();
             
-            Model.EventManager.AddAction<uint[], float>("FieldPlayAnimation", StartPlayFiledAnimation);
+            Model.EventManager.AddAction<uint[], float>("FieldPlayAnimation", StartPlayFieldAnimation);
             Model.EventManager.AddAction<int>("OnBetsClear", ClearBets);
             Model.EventManager.AddAction<int, EFruitsType, int>("OnBetsChanged", BetsChanged);
             Model.EventManager.AddAction<EFruitGameStatus>("OnGameStatusChanged", OnGameStatusChanged);
@@ -45,7 +45,7 @@ namespace FruitSlots._SRC.Field
 
         private void OnDestroy()
         {
-            Model.EventManager.RemoveAction<uint[], float>("FieldPlayAnimation", StartPlayFiledAnimation);
+            Model.EventManager.RemoveAction<uint[], float>("FieldPlayAnimation", StartPlayFieldAnimation);
             Model.EventManager.RemoveAction<int, EFruitsType, int>("OnBetsChanged", BetsChanged);
             Model.EventManager.RemoveAction<int>("OnBetsClear", ClearBets);
             Model.EventManager.RemoveAction<EFruitGameStatus>("OnGameStatusChanged", OnGameStatusChanged);
@@ -55,7 +55,7 @@ namespace FruitSlots._SRC.Field
 
         void Initialize()
         {
-            var _sectorTypes = new[]
+            var sectorTypes = new[]
             {
                 5,
                 7,
@@ -83,7 +83,7 @@ namespace FruitSlots._SRC.Field
                 7
             };
             
-            var _sectorRates = new[]
+            var sectorRates = new[]
             {
                 0,
                 0,
@@ -111,11 +111,11 @@ namespace FruitSlots._SRC.Field
                 3,
             };
             
-            var count = _sectorTypes.Length;
+            var count = sectorTypes.Length;
 
             for (int i = 0; i < count; i++)
             {
-                _sectors[i].Initialize((EFruitsType)_sectorTypes[i], _sectorRates[i]);
+                _sectors[i].Initialize((EFruitsType)sectorTypes[i], sectorRates[i]);
             }
         }
 
@@ -192,7 +192,7 @@ namespace FruitSlots._SRC.Field
                 s.ResetThis();
         }
         
-        void StartPlayFiledAnimation(uint[] targetSectors, float time)
+        void StartPlayFieldAnimation(uint[] targetSectors, float time)
         {
             StopAllCoroutines();
             
