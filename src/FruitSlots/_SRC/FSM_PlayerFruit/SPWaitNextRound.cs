@@ -45,10 +45,7 @@ namespace FruitSlots._SRC.FSM_PlayerFruit
 		{
 			if (!value && key == ECustomInputCode.ButtonA)
 			{
-				Model.EventManager.Invoke("OnSoundManagerPlay", new object[]
-				{
-					"btn_any"
-				});
+				Model.EventManager.Invoke("OnSoundManagerPlay", "btn_any");
 				Parent.Change("WaitCancelBet", false);
 			}
 		}

@@ -23,14 +23,14 @@ namespace FruitSlots._SRC.FSM_PlayerFruit
 			_winComplete = false;
 			PlayerStatus = EFruitPlayerStatus.Win;
 			long win = (long)MyBet.TotalWin;
-			bool long_anim = win > 10 * (long)MyBet.TotalBet;
-			Model.EventManager.Invoke(Event("ShowWinMessage"), new object[] { long_anim, long_anim ? 1.25f : 0.9f });
+			bool longAnim = win > 10 * (long)MyBet.TotalBet;
+			Model.EventManager.Invoke(Event("ShowWinMessage"), longAnim, longAnim ? 1.25f : 0.9f);
 			Model.Set(this.Field("BalanceOffset"), -win);
 			PFruitSlotBetPlace[] places = MyBet.Places.Where(x => x.Win != 0).ToArray();
 			if(places.Length > 1)
-				Model.EventManager.Invoke(Event("ShowTooltip"), new object[] { -1, BetCost, 0, win });
+				Model.EventManager.Invoke(Event("ShowTooltip"), -1, BetCost, 0, win);
 			else
-				Model.EventManager.Invoke(Event("ShowTooltip"), new object[] { (int)places[0].BetCount, BetCost, places[0].Multi, win });
+				Model.EventManager.Invoke(Event("ShowTooltip"), (int)places[0].BetCount, BetCost, places[0].Multi, win);
 		}
 
 		[One(1.0f)]

@@ -22,7 +22,7 @@ namespace FruitSlots._SRC.FSM_PlayerFruit.MiniGame
         {
             PlayerStatus = EFruitPlayerStatus.Win;
             Win = Model.GetLong("DoubleWin");
-            Model.EventManager.Invoke(Event("ShowWinMessage"), new object[] { Win, 0.9f });
+            Model.EventManager.Invoke(Event("ShowWinMessage"), Win, 0.9f);
         }
 
         [One(2)]
