@@ -118,7 +118,7 @@ namespace FruitSlots._SRC.FSM_PlayerFruit.MiniGame
         {
             double newMulti = _multi * rate;
             long newWin = (long) (_startWinBets * newMulti);
-            if(newWin < 1 || !CheckAvailableBalance((int)newWin * BetCost, nameof(BalanceReal), errorState: "ReadyHilo"))
+            if(newWin < 1 || !CheckAvailableBalance(newWin * BetCost, nameof(BalanceReal), errorState: "ReadyHilo"))
                 return;
             _multi = newMulti;
             Win = newWin * BetCost;

@@ -35,14 +35,14 @@ namespace FruitSlots._SRC.FSM_PlayerFruit.MiniGame
 				}
 			};
 			GameClient.Instance.Request(req: arg, ct: null, sessionId: PlayerIndex).ObserveOnMainThread()
-					.Subscribe((Action<PClientResponse>)(res =>
+					.Subscribe(res =>
 					{
-						long num = (long)(res.Double.Bet?.Win ?? 0UL);
-						Model.Set(this.Field("BalanceOffset"), -num);
-						Model.Set("DoubleWin", num);
+						long win = (long)(res.Double.Bet?.Win ?? 0UL);
+						Model.Set(this.Field("BalanceOffset"), -win);
+						Model.Set("DoubleWin", win);
 						Parent.Change("RiskResultHilo", false);
 
-					}), delegate (Exception err)
+					}, delegate (Exception err)
 					{
 						switch (err)
 						{
