@@ -132,8 +132,8 @@ public class TooltipController : AIndexedBinder
                     var value = Mathf.PingPong(Mathf.Clamp01(t / 1) * 7, 1) > 0.5f;
                     lightImage.sprite = value ? lightsSprites[2] : lightsSprites[3];
                     var tailT = Mathf.Clamp01((t - 0.5f) / 0.5f);
-                    var value1 = (long)Mathf.Lerp(0, winValue, tailT);
-                    formulaText.text = initText + " " + GameUtils.FormatValue(value1);
+                    var countedWin = (long)Mathf.Lerp(0, winValue, tailT);
+                    formulaText.text = initText + " " + GameUtils.FormatValue(countedWin);
                 }).Action(() => Model.EventManager.Invoke("OnSoundManagerStop", "balance_count"));
         PlayAnimWin();
     }

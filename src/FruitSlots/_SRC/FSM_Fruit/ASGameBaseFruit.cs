@@ -44,7 +44,7 @@ namespace FruitSlots._SRC.FSM_Fruit
         }
         
         /// <summary>
-        /// state uopdated
+        /// state updated
         /// </summary>
         [Bind("OnStateRefresh")]
         public virtual void OnStateRefresh()
