@@ -8,7 +8,7 @@ using ZalmeNo.Internal.Proto.QuadaNia;
 
 namespace FruitSlots.Tests
 {
-    /// <summary>The rules and branches the jobs rest on, in the game's code.</summary>
+    /// <summary>The rules and branches the features rest on, in the game's code.</summary>
     public class GameRuleTests
     {
         /// <summary>The client's polls get the states of now while the server plays the round on its own: the client's states go stale.</summary>

@@ -11,8 +11,8 @@ using ZalmeNo.Base;
 
 namespace FruitSlots.Tests
 {
-    /// <summary>One test a job, through the scene as the start builds it.</summary>
-    public class JobTests
+    /// <summary>The game's features, one test each, through the scene as the start builds it.</summary>
+    public class GameplayTests
     {
         [Fact]
         public void GameStartsIntoReady()
